@@ -1,0 +1,21 @@
+using LifeBookCreator.Common.BaseClasses;
+using LifeBookCreator.Infrastructure;
+using LifeBookCreator.Modules.CreatorView.Views;
+using Prism.Regions;
+
+namespace LifeBookCreator.Modules.CreatorView
+{
+    public class CreatorViewModule : LifeBookCreatorModule
+    {
+        public CreatorViewModule(RegionManager regionManager) : base(regionManager)
+        {
+        }
+
+        public override void Initialize()
+        {
+            // Adds the overview to the main region; the region name string comes from the enum
+            // member's name.
+            RegionManager.RegisterViewWithRegion(LifeBookCreatorRegionName.MainRegion.ToString(), typeof(CreatorOverView));
+        }
+    }
+}
