@@ -13,8 +13,6 @@ using LifeBookCreator.Common.Logging;
 using LifeBookCreator.Common.Media;
 using LifeBookCreator.Common.Media.MediaObjects;
 using LifeBookCreator.Common.Media.Services;
-using LifeBookCreator.Common.Model.Lifebooks;
-using LifeBookCreator.Common.Services;
 
 namespace LifeBookCreator.Common.Model
 {

@@ -1,0 +1,40 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Media;
+
+namespace LifeBookCreator.Common.Media
+{
+    /// <summary>
+    /// Plays one media object at a time and raises property changes for its state.
+    /// </summary>
+    public interface IMediaPlayer : INotifyPropertyChanged
+    {
+        event EventHandler MediaEnded;
+
+        event EventHandler MediaOpened;
+
+        IMediaObject CurrentMediaObject { get; }
+
+        bool IsPaused { get; }
+
+        bool IsPlaying { get; }
+
+        TimeSpan Position { get; set; }
+
+        TimeSpan TotalDuration { get; }
+
+        double VideoHeight { get; }
+
+        double VideoWidth { get; }
+
+        DrawingBrush GetVideoDrawing();
+
+        void OpenFile(IMediaObject mediaObj);
+
+        void Pause();
+
+        void Play();
+
+        void Stop();
+    }
+}
