@@ -18,7 +18,7 @@ namespace LifeBookCreator.Modules.SelectionOverView
         {
             // Registers the view type, so the region creates it and resolves its view model when
             // the region is shown.
-            RegionManager.RegisterViewWithRegion(LifeBookCreatorRegionName.ModuleAreaRegion.ToString(), typeof(SelectionView));
+            RegionManager.RegisterViewWithRegion(LifeBookCreatorRegionName.ContentRegion.ToString(), typeof(SelectionView));
         }
     }
 }

@@ -11,11 +11,11 @@ namespace LifeBookCreator.Common.Popup
     {
         /// <summary>
         /// Accepts a title only when it is non-blank, holds no character that is invalid in a file
-        /// name, and no folder of that name exists under the user's LifeBookProjects folder.
+        /// name, and no folder of that name exists in the projects folder (MyLifeBooks/LifeBookCreatorProjects).
         /// </summary>
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {
-            string appFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "LifeBookProjects");
+            string appFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "MyLifeBooks", "LifeBookCreatorProjects");
             if (string.IsNullOrWhiteSpace((value ?? string.Empty).ToString()))
                 return new ValidationResult(false, Strings.EmptyTitle);
 

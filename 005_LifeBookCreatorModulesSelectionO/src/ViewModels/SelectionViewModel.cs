@@ -66,7 +66,7 @@ namespace LifeBookCreator.Modules.SelectionOverView.ViewModels
         }
         private void EditLifeBook()
         {
-            RegionManager.RequestNavigate(LifeBookCreatorRegionName.ModuleAreaRegion.ToString(), new Uri("LifeBooksView", UriKind.Relative));
+            RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("LifeBooksView", UriKind.Relative));
         }
         private void Migrator_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -74,7 +74,7 @@ namespace LifeBookCreator.Modules.SelectionOverView.ViewModels
             // per migration.
             if (e.PropertyName == "MigrationCompleted" && migrator.MigrationCompleted)
             {
-                session = null;
+                session?.Close();
                 migrator.PropertyChanged -= Migrator_PropertyChanged;
             }
         }
@@ -91,7 +91,7 @@ namespace LifeBookCreator.Modules.SelectionOverView.ViewModels
                 {
                     { "ProjectTitle", result.ToString() }
                 };
-                RegionManager.RequestNavigate(LifeBookCreatorRegionName.ModuleAreaRegion.ToString(), new Uri("CreatorOverView", UriKind.Relative), parameters);
+                RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("CreatorOverView", UriKind.Relative), parameters);
             }
         }
         private async void ShowMigrationDialogAsync()
