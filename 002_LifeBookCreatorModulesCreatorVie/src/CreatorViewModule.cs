@@ -15,7 +15,7 @@ namespace LifeBookCreator.Modules.CreatorView
         {
             // Adds the overview to the main region; the region name string comes from the enum
             // member's name.
-            RegionManager.RegisterViewWithRegion(LifeBookCreatorRegionName.MainRegion.ToString(), typeof(CreatorOverView));
+            RegionManager.RegisterViewWithRegion(LifeBookCreatorRegionName.ContentRegion.ToString(), typeof(CreatorOverView));
         }
     }
 }

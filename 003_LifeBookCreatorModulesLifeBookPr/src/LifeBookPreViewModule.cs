@@ -26,7 +26,7 @@ namespace LifeBookCreator.Modules.LifeBookPreView
         {
             // Registers the view type, so Prism builds the view and its view model when the
             // content region first shows it.
-            RegionManager.RegisterViewWithRegion(LifeBookCreatorRegionName.Content.ToString(), typeof(LifeBookDetailView));
+            RegionManager.RegisterViewWithRegion(LifeBookCreatorRegionName.ContentRegion.ToString(), typeof(LifeBookDetailView));
         }
     }
 }

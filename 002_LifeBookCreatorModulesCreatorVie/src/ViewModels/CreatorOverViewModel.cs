@@ -504,7 +504,7 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 			// UI thread.
 			await this.dispatcher.BeginInvoke((Action)(() =>
 			{
-				this.RegionManager.RequestNavigate(LifeBookCreatorRegionName.View.ToString(), new Uri(this.IsDeletable ? "LifeBooksView" : "SelectionView", UriKind.Relative));
+				this.RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri(this.IsDeletable ? "LifeBooksView" : "SelectionView", UriKind.Relative));
 			}));
 
 			this.NavigatingToMenu = true;
@@ -784,7 +784,7 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 
 				await this.dispatcher.BeginInvoke((Action)(() =>
 				{
-					this.RegionManager.RequestNavigate(LifeBookCreatorRegionName.View.ToString(), new Uri("SelectionView", UriKind.Relative));
+					this.RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("SelectionView", UriKind.Relative));
 				}));
 
 				this.Pages = null;
@@ -911,7 +911,7 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 				{ "LifeBookChanged", this.pagesChanged || this.dataService.CheckLifebookChanged(this.CurrentLifeBook) },
 			};
 
-			this.RegionManager.RequestNavigate(LifeBookCreatorRegionName.View.ToString(), new Uri("LifeBookDetailView", UriKind.Relative), naviParams);
+			this.RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("LifeBookDetailView", UriKind.Relative), naviParams);
 		}
 
 		private bool HasNextPage()

@@ -594,7 +594,7 @@ namespace LifeBookCreator.Modules.LifeBookPreView.ViewModels
 
         private void NavigateBack()
         {
-            RegionManager.RequestNavigate(LifeBookCreatorRegionName.Content.ToString(), new Uri("CreatorOverView", UriKind.Relative));
+            RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("CreatorOverView", UriKind.Relative));
         }
 
         /// <summary>

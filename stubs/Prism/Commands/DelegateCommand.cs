@@ -89,9 +89,13 @@ namespace Prism.Commands
             return this.canExecuteMethod(parameter);
         }
 
+        /// <summary>
+        /// A command that takes a <typeparamref name="T"/> cannot run before its parameter is one, such as while a
+        /// control's CommandParameter binding has not yet given its value.
+        /// </summary>
         protected override bool CanExecuteCore(object parameter)
         {
-            return this.CanExecute((T)parameter);
+            return parameter is T typedParameter && this.CanExecute(typedParameter);
         }
 
         protected override void ExecuteCore(object parameter)
