@@ -5,14 +5,17 @@ using LifeBookCreator.Common.Media.Audio;
 using LifeBookCreator.Common.Media.Services;
 using LifeBookCreator.Common.Model;
 using LifeBookCreator.Common.Notifications;
+using LifeBookCreator.Infrastructure;
 using LifeBookCreator.Modules.CreatorView;
 using LifeBookCreator.Modules.LifeBookPreView;
 using LifeBookCreator.Modules.LifeBooksOverView;
 using LifeBookCreator.Modules.SelectionOverView;
 using LifeBookCreator.Start.Shell.Views;
 using Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Prism.Regions;
 using Prism.Unity;
+using Unity;
+using Unity.Lifetime;
 
 namespace LifeBookCreator.Start
 {
@@ -65,6 +68,16 @@ namespace LifeBookCreator.Start
         protected override DependencyObject CreateShell()
         {
             return Container.Resolve<ShellView>();
+        }
+
+        /// <summary>
+        /// After the modules, the notification centre is navigated into its own region of the shell.
+        /// </summary>
+        protected override void InitializeModules()
+        {
+            base.InitializeModules();
+
+            Container.Resolve<IRegionManager>().RequestNavigate(LifeBookCreatorRegionName.NotificationRegion.ToString(), new Uri("NotificationCenterView", UriKind.Relative));
         }
 
         protected override void InitializeShell()

@@ -4,10 +4,13 @@ namespace LifeBookCreator.Common.Notifications
 {
     public partial class NotificationCenterView : UserControl
     {
-        public NotificationCenterView()
+        /// <summary>
+        /// Shows the program's one notification centre, which is its DataContext.
+        /// </summary>
+        public NotificationCenterView(INotificationCenter notificationCenter)
         {
-            // Loads the XAML layout, an empty grid named root.
             InitializeComponent();
+            DataContext = notificationCenter;
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using LifeBookCreator.Common.Commands;
 using LifeBookCreator.Common.Properties;
+using LifeBookCreator.Infrastructure;
 using LifeBookCreator.Modules.CreatorView.Views;
 using LifeBookCreator.Modules.CreatorView.ViewModels;
 using LifeBookCreator.Modules.LifeBookPreView.Views;
@@ -40,7 +41,7 @@ namespace LifeBookCreator.Start.Shell.ViewModels
         internal async void OnWindowClosingAsync(object sender, CancelEventArgs e)
         {
             // With no active view, or any other view, the close proceeds without a prompt.
-            var view = regionManager.Regions["ContentRegion"].ActiveViews.FirstOrDefault();
+            var view = regionManager.Regions[LifeBookCreatorRegionName.ContentRegion.ToString()].ActiveViews.FirstOrDefault();
 
             // In the editor and preview the close is always cancelled first, and exit is issued
             // again only if the save prompt allows leaving.
