@@ -75,11 +75,13 @@ namespace MaterialDesignThemes.Wpf
         /// <returns>A task that ends with the value the dialog is closed with.</returns>
         public static Task<object> Show(object content, object dialogIdentifier, DialogOpenedEventHandler openedEventHandler, DialogClosingEventHandler closingEventHandler)
         {
-            DialogHost host;
+            List<DialogHost> hosts;
             lock (LoadedHosts)
             {
-                host = LoadedHosts.FirstOrDefault(candidate => candidate.Dispatcher.Invoke(() => Equals(candidate.Identifier, dialogIdentifier)));
+                hosts = LoadedHosts.ToList();
             }
+
+            var host = hosts.FirstOrDefault(candidate => candidate.Dispatcher.Invoke(() => Equals(candidate.Identifier, dialogIdentifier)));
 
             if (host == null)
             {
