@@ -35,13 +35,11 @@ namespace Prism.Unity
         }
 
         /// <summary>
-        /// Registers the container, the catalogue and one region manager for both RegionManager and IRegionManager.
+        /// Registers one region manager for both RegionManager and IRegionManager.
         /// </summary>
         protected virtual void ConfigureContainer()
         {
             var regionManager = new RegionManager(this.Container);
-            this.Container.RegisterInstance(this.Container);
-            this.Container.RegisterInstance(this.ModuleCatalog);
             this.Container.RegisterInstance(regionManager);
             this.Container.RegisterInstance<IRegionManager>(regionManager);
         }
