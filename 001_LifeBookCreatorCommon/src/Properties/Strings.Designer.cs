@@ -48,6 +48,15 @@ namespace LifeBookCreator.Common.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Back.
+        /// </summary>
+        public static string Back {
+            get {
+                return ResourceManager.GetString("Back", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Cancel.
         /// </summary>
         public static string Cancel {
@@ -89,6 +98,24 @@ namespace LifeBookCreator.Common.Properties {
         public static string FourImagesWithTitlesPageDataTemplate {
             get {
                 return ResourceManager.GetString("FourImagesWithTitlesPageDataTemplate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import.
+        /// </summary>
+        public static string Import {
+            get {
+                return ResourceManager.GetString("Import", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The life book could not be imported. Is its name taken already?.
+        /// </summary>
+        public static string ImportFailed {
+            get {
+                return ResourceManager.GetString("ImportFailed", resourceCulture);
             }
         }
         
@@ -138,6 +165,15 @@ namespace LifeBookCreator.Common.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to There is no life book yet..
+        /// </summary>
+        public static string NoLifeBooks {
+            get {
+                return ResourceManager.GetString("NoLifeBooks", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to OK.
         /// </summary>
         public static string Okay {
@@ -170,6 +206,15 @@ namespace LifeBookCreator.Common.Properties {
         public static string OneVideoPageDataTemplate {
             get {
                 return ResourceManager.GetString("OneVideoPageDataTemplate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The life book could not be opened..
+        /// </summary>
+        public static string OpenFailed {
+            get {
+                return ResourceManager.GetString("OpenFailed", resourceCulture);
             }
         }
         
