@@ -13,8 +13,8 @@ namespace MaterialDesignThemes.Wpf
     /// Shows its content and, while a dialog is open, the dialog's content over it. <see cref="Show"/> opens a
     /// dialog in the loaded host with the identifier; its task ends with the value the dialog is closed with,
     /// through <see cref="CloseDialogCommand"/> (its CommandParameter) or <see cref="DialogSession.Close(object)"/>.
+    /// While a dialog is open, the host's own content is disabled and takes no input.
     /// </summary>
-    [TemplatePart(Name = "PART_DialogContent", Type = typeof(ContentControl))]
     public class DialogHost : ContentControl
     {
         public static readonly RoutedCommand CloseDialogCommand = new RoutedCommand(nameof(CloseDialogCommand), typeof(DialogHost));
@@ -104,7 +104,7 @@ namespace MaterialDesignThemes.Wpf
                 return;
             }
 
-            this.closingHandler?.Invoke(this, new DialogClosingEventArgs(closingSession, parameter));
+            this.closingHandler?.Invoke(this, new DialogClosingEventArgs());
             closingSession.IsEnded = true;
             this.session = null;
             this.closingHandler = null;

@@ -17,15 +17,7 @@ namespace MaterialDesignThemes.Wpf
             this.owner = owner;
         }
 
-        public bool IsEnded { get; internal set; }
-
-        /// <summary>
-        /// Closes the dialog; the task of <see cref="DialogHost.Show"/> ends with null.
-        /// </summary>
-        public void Close()
-        {
-            this.Close(null);
-        }
+        internal bool IsEnded { get; set; }
 
         /// <summary>
         /// Closes the dialog; the task of <see cref="DialogHost.Show"/> ends with the parameter.
@@ -48,14 +40,5 @@ namespace MaterialDesignThemes.Wpf
 
     public class DialogClosingEventArgs : System.EventArgs
     {
-        public DialogClosingEventArgs(DialogSession session, object parameter)
-        {
-            this.Session = session;
-            this.Parameter = parameter;
-        }
-
-        public object Parameter { get; }
-
-        public DialogSession Session { get; }
     }
 }

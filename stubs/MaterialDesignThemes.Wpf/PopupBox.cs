@@ -11,7 +11,6 @@ namespace MaterialDesignThemes.Wpf
     /// </summary>
     public enum PopupBoxPlacementMode
     {
-        BottomAndAlignLeftEdges,
         BottomAndAlignRightEdges,
     }
 
@@ -75,8 +74,7 @@ namespace MaterialDesignThemes.Wpf
 
         private CustomPopupPlacement[] PlacePopup(Size popupSize, Size targetSize, Point offset)
         {
-            var x = this.PlacementMode == PopupBoxPlacementMode.BottomAndAlignRightEdges ? targetSize.Width - popupSize.Width : 0;
-            return new[] { new CustomPopupPlacement(new Point(x, targetSize.Height), PopupPrimaryAxis.Horizontal) };
+            return new[] { new CustomPopupPlacement(new Point(targetSize.Width - popupSize.Width, targetSize.Height), PopupPrimaryAxis.Horizontal) };
         }
     }
 }

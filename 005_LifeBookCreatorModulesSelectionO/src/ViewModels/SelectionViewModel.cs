@@ -74,7 +74,7 @@ namespace LifeBookCreator.Modules.SelectionOverView.ViewModels
             // per migration.
             if (e.PropertyName == "MigrationCompleted" && migrator.MigrationCompleted)
             {
-                session?.Close();
+                session?.Close(null);
                 migrator.PropertyChanged -= Migrator_PropertyChanged;
             }
         }

@@ -34,11 +34,6 @@ namespace Prism.Commands
             return Task.CompletedTask;
         }
 
-        public bool CanExecute()
-        {
-            return this.canExecuteMethod();
-        }
-
         /// <summary>
         /// Re-queries CanExecute when the property on the given path changes.
         /// </summary>
@@ -50,7 +45,7 @@ namespace Prism.Commands
 
         protected override bool CanExecuteCore(object parameter)
         {
-            return this.CanExecute();
+            return this.canExecuteMethod();
         }
 
         protected override void ExecuteCore(object parameter)
@@ -69,38 +64,29 @@ namespace Prism.Commands
         private readonly Func<T, bool> canExecuteMethod;
 
         public DelegateCommand(Action<T> executeMethod)
-            : this(executeMethod, parameter => true)
         {
+            this.executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
         }
 
         public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod)
+            : this(executeMethod)
         {
-            this.executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
             this.canExecuteMethod = canExecuteMethod ?? throw new ArgumentNullException(nameof(canExecuteMethod));
         }
 
-        public void Execute(T parameter)
-        {
-            this.executeMethod(parameter);
-        }
-
-        public bool CanExecute(T parameter)
-        {
-            return this.canExecuteMethod(parameter);
-        }
-
         /// <summary>
-        /// A command that takes a <typeparamref name="T"/> cannot run before its parameter is one, such as while a
-        /// control's CommandParameter binding has not yet given its value.
+        /// A command made without a can-execute method can always run, with a null parameter too. One made with a
+        /// can-execute method is asked only once its parameter is a <typeparamref name="T"/>; before that, such as
+        /// while a control's CommandParameter binding has not yet given its value, it cannot run.
         /// </summary>
         protected override bool CanExecuteCore(object parameter)
         {
-            return parameter is T typedParameter && this.CanExecute(typedParameter);
+            return this.canExecuteMethod == null || (parameter is T typedParameter && this.canExecuteMethod(typedParameter));
         }
 
         protected override void ExecuteCore(object parameter)
         {
-            this.Execute((T)parameter);
+            this.executeMethod((T)parameter);
         }
     }
 }

@@ -4,16 +4,12 @@ using System;
 namespace Prism.Regions
 {
     /// <summary>
-    /// Registers views with regions and navigates regions to views.
+    /// The regions, and navigation of a region to a view.
     /// </summary>
     public interface IRegionManager
     {
         RegionCollection Regions { get; }
 
-        IRegionManager RegisterViewWithRegion(string regionName, Type viewType);
-
         void RequestNavigate(string regionName, Uri source);
-
-        void RequestNavigate(string regionName, Uri target, NavigationParameters navigationParameters);
     }
 }

@@ -23,11 +23,6 @@ namespace Prism.Regions
             }
         }
 
-        public bool ContainsRegionWithName(string regionName)
-        {
-            return this.regions.ContainsKey(regionName);
-        }
-
         internal void Add(Region region)
         {
             this.regions[region.Name] = region;

@@ -11,7 +11,8 @@ namespace Prism.Regions
     /// <summary>
     /// Creates a region for each <see cref="ContentControl"/> that carries the attached RegionName, fills it with
     /// the views registered for it (made by the container) and navigates it by view name. The program has one
-    /// window, so its regions are kept for the whole application.
+    /// window, so its regions are kept for the whole application; the shell makes them before any module
+    /// registers a view.
     /// </summary>
     public class RegionManager : IRegionManager
     {
@@ -19,8 +20,6 @@ namespace Prism.Regions
             "RegionName", typeof(string), typeof(RegionManager), new PropertyMetadata(null, OnRegionNameChanged));
 
         private static readonly RegionCollection AllRegions = new RegionCollection();
-
-        private static readonly Dictionary<string, List<Func<object>>> PendingViews = new Dictionary<string, List<Func<object>>>();
 
         private readonly IUnityContainer container;
 
@@ -34,36 +33,17 @@ namespace Prism.Regions
             get { return AllRegions; }
         }
 
-        public static string GetRegionName(DependencyObject regionTarget)
-        {
-            return (string)regionTarget.GetValue(RegionNameProperty);
-        }
-
         public static void SetRegionName(DependencyObject regionTarget, string regionName)
         {
             regionTarget.SetValue(RegionNameProperty, regionName);
         }
 
         /// <summary>
-        /// Adds a view of the type, made by the container, to the region now or as soon as the region exists.
+        /// Adds a view of the type, made by the container, to the region.
         /// </summary>
         public IRegionManager RegisterViewWithRegion(string regionName, Type viewType)
         {
-            Func<object> createView = () => this.container.Resolve(viewType);
-            if (AllRegions.ContainsRegionWithName(regionName))
-            {
-                AllRegions[regionName].Add(createView());
-            }
-            else
-            {
-                if (!PendingViews.ContainsKey(regionName))
-                {
-                    PendingViews[regionName] = new List<Func<object>>();
-                }
-
-                PendingViews[regionName].Add(createView);
-            }
-
+            AllRegions[regionName].Add(this.container.Resolve(viewType));
             return this;
         }
 
@@ -80,7 +60,7 @@ namespace Prism.Regions
         public void RequestNavigate(string regionName, Uri target, NavigationParameters navigationParameters)
         {
             var region = this.Regions[regionName];
-            var context = new NavigationContext(region, target, navigationParameters);
+            var context = new NavigationContext(navigationParameters);
             var viewName = target.OriginalString;
 
             var view = region.Views.FirstOrDefault(candidate => candidate.GetType().Name == viewName
@@ -130,16 +110,7 @@ namespace Prism.Regions
                 return;
             }
 
-            var region = new Region(regionName, host);
-            AllRegions.Add(region);
-            if (PendingViews.TryGetValue(regionName, out var views))
-            {
-                PendingViews.Remove(regionName);
-                foreach (var createView in views)
-                {
-                    region.Add(createView());
-                }
-            }
+            AllRegions.Add(new Region(regionName, host));
         }
     }
 }
