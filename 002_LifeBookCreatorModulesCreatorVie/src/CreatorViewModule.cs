@@ -13,7 +13,7 @@ namespace LifeBookCreator.Modules.CreatorView
 
         public override void Initialize()
         {
-            // Adds the overview to the main region; the region name string comes from the enum
+            // Adds the overview to the content region; the region name string comes from the enum
             // member's name.
             RegionManager.RegisterViewWithRegion(LifeBookCreatorRegionName.ContentRegion.ToString(), typeof(CreatorOverView));
         }

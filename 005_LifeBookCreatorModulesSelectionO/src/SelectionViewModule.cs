@@ -6,7 +6,7 @@ using Prism.Regions;
 namespace LifeBookCreator.Modules.SelectionOverView
 {
     /// <summary>
-    /// Prism module that puts the start screen into the main module area.
+    /// Prism module that puts the start screen into the content region.
     /// </summary>
     public class SelectionViewModule : LifeBookCreatorModule
     {

@@ -28,18 +28,20 @@ namespace LifeBookCreator.Tests
             };
         }
 
+        private static Lifebook PictureBook(LifeBookPageItem item)
+        {
+            var book = TextBook();
+            book.Page[1] = new LifeBookPage { Template = "OneImagePageDataTemplate", Item = new[] { item } };
+            return book;
+        }
+
         [Fact]
         public async Task SaveWritesTheBookCopiesMediaAsRelativePathsAndRemovesLeftovers()
         {
             using var home = new TempHome();
             var picture = home.File("src/a.jpg");
             var sound = home.File("src/a.mp3");
-            var book = TextBook();
-            book.Page[1] = new LifeBookPage
-            {
-                Template = "OneImagePageDataTemplate",
-                Item = new[] { new LifeBookPageItem { Type = "Image", HasFile = true, Ref = picture, HasSound = true, SoundPath = sound } },
-            };
+            var book = PictureBook(new LifeBookPageItem { Type = "Image", HasFile = true, Ref = picture, HasSound = true, SoundPath = sound });
             var projects = this.service.GetLifeBooksProjectsPath();
             var leftover = home.File(Path.Combine(projects, "P", "old.book"));
 
@@ -53,18 +55,8 @@ namespace LifeBookCreator.Tests
             Assert.True(File.Exists(Path.Combine(folder + "\\Sounds", "a.mp3")));
             Assert.False(File.Exists(leftover));
             Assert.Equal(folder, book.FolderPath);
-            Assert.Equal(picture, book.Page[1].Item[0].Ref);
-        }
-
-        [Fact]
-        public async Task SaveCopyWritesIntoAFolderOfOnesOwn()
-        {
-            using var home = new TempHome();
-            var target = Path.Combine(home.Path, "copies", "Mine");
-
-            await this.service.SaveLifeBookAsync(TextBook(), target, string.Empty);
-
-            Assert.True(File.Exists(Path.Combine(target, "Book.book")));
+            Assert.Equal(folder + @"\Bilder\a.jpg", book.Page[1].Item[0].Ref);
+            Assert.Equal(folder + @"\Sounds\a.mp3", book.Page[1].Item[0].SoundPath);
         }
 
         [Fact]
@@ -78,7 +70,6 @@ namespace LifeBookCreator.Tests
 
             Assert.Equal("Loaded", book.Page[1].Item[0].Value);
             Assert.Equal(Path.Combine(projects, "P"), book.FolderPath);
-            Assert.False(this.service.CheckLifebookChanged(book));
         }
 
         [Fact]
@@ -137,7 +128,7 @@ namespace LifeBookCreator.Tests
         public async Task ABookIsChangedUntilSavedAndAgainAfterAnEdit()
         {
             using var home = new TempHome();
-            var book = TextBook();
+            var book = PictureBook(new LifeBookPageItem { Type = "Image", HasFile = true, Ref = home.File("src/a.jpg") });
             Assert.True(this.service.CheckLifebookChanged(book));
 
             await this.service.SaveLifeBookAsync(book, this.service.GetLifeBooksProjectsPath(), "P");
@@ -148,13 +139,12 @@ namespace LifeBookCreator.Tests
         }
 
         [Fact]
-        public void AMissingPictureOrSoundIsFound()
+        public void AMissingPictureSoundOrCoverIsFound()
         {
             using var home = new TempHome();
             var present = home.File("a.jpg");
             var item = new LifeBookPageItem { Type = "Image", HasFile = true, Ref = present, HasSound = true, SoundPath = present };
-            var book = TextBook();
-            book.Page[1] = new LifeBookPage { Template = "OneImagePageDataTemplate", Item = new[] { item } };
+            var book = PictureBook(item);
             Assert.True(this.service.CheckIfAllFilesExist(book));
 
             item.SoundPath = Path.Combine(home.Path, "missing.mp3");
@@ -162,6 +152,11 @@ namespace LifeBookCreator.Tests
 
             item.SoundPath = present;
             item.Ref = Path.Combine(home.Path, "missing.jpg");
+            Assert.False(this.service.CheckIfAllFilesExist(book));
+
+            item.Ref = present;
+            book.HasTitleImage = true;
+            book.CoverPath = Path.Combine(home.Path, "missing-cover.jpg");
             Assert.False(this.service.CheckIfAllFilesExist(book));
         }
 

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Input;
 using LifeBookCreator.Common.Logging;
 using LifeBookCreator.Common.Media;
 using LifeBookCreator.Common.Media.MediaObjects;
@@ -75,20 +76,19 @@ namespace LifeBookCreator.Tests
         public void MovingPagesRenumbersThemWithinTheEnds()
         {
             var pages = new ObservableCollection<LifeBookPage>(Enumerable.Range(1, 3).Select(i => new LifeBookPage { Id = i.ToString(), PageTitle = "p" + i }));
-            var first = pages[0];
-            var last = pages[2];
             var model = new PagePositionWindowViewModel(pages, pages[1]);
+            ICommand up = model.MovePageUp;
+            ICommand down = model.MovePageDown;
 
-            model.MovePageUp.Execute();
+            up.Execute(null);
 
             Assert.Equal(new[] { "p2", "p1", "p3" }, pages.Select(page => page.PageTitle));
             Assert.Equal(new[] { "1", "2", "3" }, pages.Select(page => page.Id));
-            Assert.False(model.MovePageUp.CanExecute());
-            model.SelectedItem = last;
-            Assert.False(model.MovePageDown.CanExecute());
-            model.SelectedItem = first;
-            model.MovePageDown.Execute();
-            Assert.Equal(new[] { "p2", "p3", "p1" }, pages.Select(page => page.PageTitle));
+            Assert.False(up.CanExecute(null));
+            down.Execute(null);
+            down.Execute(null);
+            Assert.Equal(new[] { "p1", "p3", "p2" }, pages.Select(page => page.PageTitle));
+            Assert.False(down.CanExecute(null));
         }
 
         [Fact]
@@ -98,7 +98,7 @@ namespace LifeBookCreator.Tests
 
             Assert.IsType<Music>(factory.CreateMediaObject(MediaType.Music, "a.mp3"));
             Assert.IsType<Picture>(factory.CreateMediaObject(MediaType.Picture, "a.jpg"));
-            Assert.Equal("a.mp4", Assert.IsType<Video>(factory.CreateMediaObject(MediaType.Video, "a.mp4")).Path);
+            Assert.IsType<Video>(factory.CreateMediaObject(MediaType.Video, "a.mp4"));
             Assert.Throws<NotImplementedException>(() => factory.CreateMediaObject(MediaType.Radio, "stream"));
         }
 

@@ -9,8 +9,8 @@ namespace LifeBookCreator.Common.Commands
     public static class ApplicationCommands
     {
         /// <summary>
-        /// Ends the program. It shuts the application down rather than closing the window, so the window's
-        /// closing question is not asked again.
+        /// Ends the program by shutting the application down. WPF raises the window's Closing once more on the
+        /// way and ignores a cancel there, so the window closes whatever its closing handler answers.
         /// </summary>
         public static readonly DelegateCommand ApplicationExitCommand = new DelegateCommand(() => Application.Current.Shutdown());
     }

@@ -15,13 +15,7 @@ namespace LifeBookCreator.Common.Media
 
         IMediaObject CurrentMediaObject { get; }
 
-        bool IsPaused { get; }
-
         bool IsPlaying { get; }
-
-        TimeSpan Position { get; set; }
-
-        TimeSpan TotalDuration { get; }
 
         double VideoHeight { get; }
 
@@ -30,8 +24,6 @@ namespace LifeBookCreator.Common.Media
         DrawingBrush GetVideoDrawing();
 
         void OpenFile(IMediaObject mediaObj);
-
-        void Pause();
 
         void Play();
 

@@ -474,6 +474,20 @@ namespace LifeBookCreator.Common.Model
                 }
             }
 
+            // The book in memory then points at the files in its project, as a loaded book does: each
+            // path the save rewrote becomes the project folder followed by the stored relative path.
+            if (lifebook.CoverPath != lifebookCopy.CoverPath) lifebook.CoverPath = folderPath + lifebookCopy.CoverPath;
+            for (var pageIndex = 0; pageIndex < lifebook.Page.Length; pageIndex++)
+            {
+                var savedItems = lifebookCopy.Page[pageIndex].Item;
+                for (var itemIndex = 0; itemIndex < (savedItems?.Length ?? 0); itemIndex++)
+                {
+                    var item = lifebook.Page[pageIndex].Item[itemIndex];
+                    if (item.Ref != savedItems[itemIndex].Ref) item.Ref = folderPath + savedItems[itemIndex].Ref;
+                    if (item.SoundPath != savedItems[itemIndex].SoundPath) item.SoundPath = folderPath + savedItems[itemIndex].SoundPath;
+                }
+            }
+
             // create xml content
             var xmlSerializer = new XmlSerializer(typeof(Lifebook));
             StringWriter sw = new StringWriter();

@@ -8,7 +8,5 @@ namespace LifeBookCreator.Common.Notifications
         void DeleteNotification(string id);
 
         void Notify(string id, Category category, string message);
-
-        void Notify(string id, Category category, string message, int showTime);
     }
 }

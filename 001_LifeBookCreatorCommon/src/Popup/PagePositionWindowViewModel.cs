@@ -6,8 +6,8 @@ using System.Linq;
 namespace LifeBookCreator.Common.Popup
 {
     /// <summary>
-    /// Dialog model that reorders the given page collection in place, so the caller's list sees
-    /// each move directly.
+    /// Dialog model that moves the page it was opened for within the given page collection, in
+    /// place, so the caller's list sees each move directly.
     /// </summary>
     public class PagePositionWindowViewModel : ValidatableBindableBase
     {
@@ -40,7 +40,7 @@ namespace LifeBookCreator.Common.Popup
         public LifeBookPage SelectedItem
         {
             get { return selectedItem; }
-            set { SetProperty(ref selectedItem, value); }
+            private set { SetProperty(ref selectedItem, value); }
         }
 
         private bool CanMoveDown()

@@ -19,19 +19,19 @@ namespace LifeBookCreator.Common.Popup
         {
             InitializeComponent();
             this.task = task;
-            this.Loaded += this.SavingWindow_Loaded;
+            Loaded += SavingWindow_Loaded;
         }
 
         public string PopupText
         {
-            get { return (string)this.GetValue(PopupTextProperty); }
-            set { this.SetValue(PopupTextProperty, value); }
+            get { return (string)GetValue(PopupTextProperty); }
+            set { SetValue(PopupTextProperty, value); }
         }
 
         private async void SavingWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            this.Loaded -= this.SavingWindow_Loaded;
-            await this.task;
+            Loaded -= SavingWindow_Loaded;
+            await task;
             DialogHost.CloseDialogCommand.Execute(true, this);
         }
     }

@@ -294,6 +294,9 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 			// revisit does not subscribe again.
 			this.PropertyChanged += this.CreatorOverViewModel_PropertyChanged;
 
+			// Each book starts on its first sheet.
+			this.CurrentBookSheetIndex = 0;
+
 			this.Pages = new ObservableCollection<LifeBookPage>();
 
 			this.NavigatingToMenu = false;
@@ -370,6 +373,10 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 					this.notifCenter.Notify("MissingFiles", Category.Info, Properties.Strings.ErrorMissingFiles);
 				}
 			}
+
+			// The pages are in, so Next and Previous are asked again.
+			this.NextPageCommand.RaiseCanExecuteChanged();
+			this.PreviousPageCommand.RaiseCanExecuteChanged();
 		}
 
 		public async Task<bool> SaveBeforeLeaveRequestAsync()
@@ -961,7 +968,7 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 						{
 							// Only videos with no stored size are probed; a zero width and height
 							// marks a video whose size has not been read yet. SearchFileAsync
-							// zeroes the size on every new pick so the new file is measured.
+							// zeroes the size on every new picture or video so it is measured.
 							if (item.Type == "Video" && item.Width <= 0 && item.Height <= 0)
 							{
 								var media = new MediaFile(item.Ref);
@@ -1062,8 +1069,12 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 			{
 				// Set Image size to zero.
 				// Image does not get in its initial size if it was already in a valid size before.
-				page.Item[itemPosition].Height = 0;
-				page.Item[itemPosition].Width = 0;
+				// A sound keeps the size of the picture it belongs to.
+				if (type != "Sound")
+				{
+					page.Item[itemPosition].Height = 0;
+					page.Item[itemPosition].Width = 0;
+				}
 
 				switch (type)
 				{

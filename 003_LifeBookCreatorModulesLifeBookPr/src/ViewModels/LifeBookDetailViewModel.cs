@@ -347,6 +347,10 @@ namespace LifeBookCreator.Modules.LifeBookPreView.ViewModels
                 bookChanged = (bool)parameters["LifeBookChanged"];
             }
 
+            // The pages are in, so Next and Previous are asked again.
+            NextPageCommand.RaiseCanExecuteChanged();
+            PreviousPageCommand.RaiseCanExecuteChanged();
+
             // Fills in missing video sizes for the sheet shown first, since the index-change
             // handler fires only on later changes.
             PreviewPageItemSizes();

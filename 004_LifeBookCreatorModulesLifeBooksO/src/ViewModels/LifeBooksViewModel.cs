@@ -82,7 +82,7 @@ namespace LifeBookCreator.Modules.LifeBooksOverView.ViewModels
 
         /// <summary>
         /// A .plb file is unzipped into the projects folder under the file's name; a .book file comes in with its
-        /// folder, under that folder's name. An empty path back means the import failed.
+        /// folder, under that folder's name, unless a project has that name. An empty path back means the import failed.
         /// </summary>
         private async void ImportLifeBookAsync()
         {
@@ -106,7 +106,10 @@ namespace LifeBookCreator.Modules.LifeBooksOverView.ViewModels
             else
             {
                 var folder = new FileInfo(dialog.FileName).Directory;
-                bookPath = await this.dataService.CopyLifeBookFolderAsync(folder.FullName, Path.Combine(projectsPath, folder.Name));
+                var destinationPath = Path.Combine(projectsPath, folder.Name);
+
+                // A taken project name is refused, as for a .plb, before anything is copied.
+                bookPath = Directory.Exists(destinationPath) ? string.Empty : await this.dataService.CopyLifeBookFolderAsync(folder.FullName, destinationPath);
             }
 
             this.ErrorMessage = null;
@@ -119,7 +122,7 @@ namespace LifeBookCreator.Modules.LifeBooksOverView.ViewModels
 
         private void NavigateBack()
         {
-            RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("SelectionView", UriKind.Relative));
+            this.RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("SelectionView", UriKind.Relative));
         }
 
         /// <summary>
@@ -140,7 +143,7 @@ namespace LifeBookCreator.Modules.LifeBooksOverView.ViewModels
                 { "LifeBook", lifeBook },
                 { "ProjectTitle", folder.Name },
             };
-            RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("CreatorOverView", UriKind.Relative), parameters);
+            this.RegionManager.RequestNavigate(LifeBookCreatorRegionName.ContentRegion.ToString(), new Uri("CreatorOverView", UriKind.Relative), parameters);
         }
     }
 }

@@ -1,18 +1,10 @@
 namespace LifeBookCreator.Common.Media.Audio
 {
     /// <summary>
-    /// The volume of the default speaker, as a percentage, and the mute states of speaker and microphone.
+    /// Turns the volume of the default speaker down or up.
     /// </summary>
     public interface ISystemVolume
     {
-        int MaxVolume { get; }
-
-        bool MicrophoneMute { get; set; }
-
-        int Volume { get; set; }
-
-        bool VolumeMute { get; set; }
-
         void VolumeDown();
 
         void VolumeUp();

@@ -54,8 +54,8 @@ namespace LifeBookCreator.Common.Media.Services
         }
 
         /// <summary>
-        /// Makes the media object through the factory and, when asked, gives it a frozen thumbnail of the given
-        /// height: a picture's own image or a video's frame.
+        /// Makes the media object through the factory and, when asked, gives a video a frozen thumbnail of the
+        /// given height: its frame at one second. A video that cannot be opened gets no thumbnail.
         /// </summary>
         /// <param name="path">The path.</param>
         /// <param name="type">The media type.</param>
@@ -67,39 +67,17 @@ namespace LifeBookCreator.Common.Media.Services
         {
             token.ThrowIfCancellationRequested();
             var mediaObject = this.mediaObjectFactory.CreateMediaObject(type, path);
-            if (!createThumbnail)
+            if (createThumbnail && type == MediaType.Video)
             {
-                return mediaObject;
-            }
-
-            switch (type)
-            {
-                case MediaType.Picture:
-                    mediaObject.Thumbnail = await Task.Run(() => CreatePictureThumbnail(path, height), token).ConfigureAwait(false);
-                    break;
-                case MediaType.Video:
-                    mediaObject.Thumbnail = await DispatcherHelper.UIDispatcher.InvokeAsync(() => CreateVideoThumbnailAsync(path, height, token)).Task.Unwrap().ConfigureAwait(false);
-                    break;
+                mediaObject.Thumbnail = await DispatcherHelper.UIDispatcher.InvokeAsync(() => CreateVideoThumbnailAsync(path, height, token)).Task.Unwrap().ConfigureAwait(false);
             }
 
             return mediaObject;
         }
 
-        private static BitmapImage CreatePictureThumbnail(string path, int height)
-        {
-            var thumbnail = new BitmapImage();
-            thumbnail.BeginInit();
-            thumbnail.CacheOption = BitmapCacheOption.OnLoad;
-            thumbnail.DecodePixelHeight = height;
-            thumbnail.UriSource = new Uri(path);
-            thumbnail.EndInit();
-            thumbnail.Freeze();
-            return thumbnail;
-        }
-
         /// <summary>
         /// Opens the video in a muted player on the UI thread, draws its frame at one second into a bitmap and
-        /// encodes that as the thumbnail.
+        /// encodes that as the thumbnail; a video that the player fails to open gives none (null).
         /// </summary>
         private static async Task<BitmapImage> CreateVideoThumbnailAsync(string path, int height, CancellationToken token)
         {
@@ -108,12 +86,15 @@ namespace LifeBookCreator.Common.Media.Services
             {
                 var opened = new TaskCompletionSource<bool>();
                 player.MediaOpened += (sender, e) => opened.TrySetResult(true);
-                player.MediaFailed += (sender, e) => opened.TrySetException(e.ErrorException);
+                player.MediaFailed += (sender, e) => opened.TrySetResult(false);
                 using (token.Register(() => opened.TrySetCanceled()))
                 {
                     player.Open(new Uri(path));
                     player.Pause();
-                    await opened.Task;
+                    if (!await opened.Task)
+                    {
+                        return null;
+                    }
                 }
 
                 player.Position = TimeSpan.FromSeconds(Math.Min(1, player.NaturalDuration.HasTimeSpan ? player.NaturalDuration.TimeSpan.TotalSeconds / 2 : 0));
