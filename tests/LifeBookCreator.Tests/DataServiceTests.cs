@@ -57,6 +57,9 @@ namespace LifeBookCreator.Tests
             Assert.Equal(folder, book.FolderPath);
             Assert.Equal(folder + @"\Bilder\a.jpg", book.Page[1].Item[0].Ref);
             Assert.Equal(folder + @"\Sounds\a.mp3", book.Page[1].Item[0].SoundPath);
+
+            var missing = PictureBook(new LifeBookPageItem { Type = "Image", HasFile = true, Ref = Path.Combine(home.Path, "gone.jpg") });
+            await Assert.ThrowsAsync<FileNotFoundException>(() => this.service.SaveLifeBookAsync(missing, projects, "P"));
         }
 
         [Fact]
@@ -86,6 +89,9 @@ namespace LifeBookCreator.Tests
             }
 
             Assert.False(Directory.Exists(Path.Combine(this.service.GetLifeBooksProjectsPath(), "PTemp")));
+
+            var missing = PictureBook(new LifeBookPageItem { Type = "Image", HasFile = true, Ref = Path.Combine(home.Path, "gone.jpg") });
+            await Assert.ThrowsAsync<FileNotFoundException>(() => this.service.CreateZipFileAsync(missing, zip, "Q"));
         }
 
         private static string Zip(string path, string entryName)

@@ -167,9 +167,8 @@ namespace LifeBookCreator.Common.Media {
 
 		private void Mediaplayer_MediaOpened(object sender, EventArgs e) {
 			try {
-				// NaturalDuration.TimeSpan throws when the duration has no time span, and the
-				// catch then also skips raising MediaOpened.
-				this.TotalDuration = this.mediaplayer.NaturalDuration.TimeSpan;
+				// A duration without a time span counts as zero, so MediaOpened is still raised.
+				this.TotalDuration = this.mediaplayer.NaturalDuration.HasTimeSpan ? this.mediaplayer.NaturalDuration.TimeSpan : TimeSpan.Zero;
 				this.MediaOpened?.Invoke(this, new EventArgs());
 			}
 			catch (Exception) {
@@ -177,9 +176,8 @@ namespace LifeBookCreator.Common.Media {
 		}
 
 		private void Timer_Tick(object sender, EventArgs e) {
-			// Goes through the Position setter, so the position just read is also written back to
-			// the player.
-			this.Position = this.mediaplayer.Position;
+			// Sets the field, not the Position setter, so reading the position does not seek the player.
+			this.SetProperty(ref this.position, this.mediaplayer.Position, nameof(this.Position));
 		}
 	}
 

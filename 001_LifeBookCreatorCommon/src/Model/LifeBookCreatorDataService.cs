@@ -203,7 +203,7 @@ namespace LifeBookCreator.Common.Model
                     var render2 = (float)1200 / sourceHeight;
                     var vertical = render > render2;
 
-                    var rendered = vertical ? render : render2;
+                    var rendered = vertical ? render2 : render;
                     bitMapImage.DecodePixelWidth = (int)(rendered * sourceWidth);
                     bitMapImage.DecodePixelHeight = (int)(rendered * sourceHeight);
                 }
@@ -323,6 +323,7 @@ namespace LifeBookCreator.Common.Model
             catch (Exception e)
             {
                 Log.Error($"LifeBookCreatorDataService CreateZipFileAsync failed: {e.Message}\n{e.StackTrace}");
+                throw;
             }
         }
 
@@ -522,6 +523,7 @@ namespace LifeBookCreator.Common.Model
             catch (Exception e)
             {
                 Log.Error($"LifeBookCreatorDataService SaveLifeBookAsync failed: {e.Message}\n{e.StackTrace}");
+                throw;
             }
         }
 

@@ -6,7 +6,8 @@ using MaterialDesignThemes.Wpf;
 namespace LifeBookCreator.Common.Popup
 {
     /// <summary>
-    /// Shows its text while the task runs and closes its dialog with <c>true</c> when the task has ended.
+    /// Shows its text while the task runs and closes its dialog with <c>true</c> when the task has ended
+    /// well, else with <c>false</c>.
     /// </summary>
     public partial class SavingWindow : UserControl
     {
@@ -31,8 +32,9 @@ namespace LifeBookCreator.Common.Popup
         private async void SavingWindow_Loaded(object sender, RoutedEventArgs e)
         {
             Loaded -= SavingWindow_Loaded;
-            await task;
-            DialogHost.CloseDialogCommand.Execute(true, this);
+            // A failed task closes the dialog with false, so its caller reports no success.
+            await Task.WhenAny(task);
+            DialogHost.CloseDialogCommand.Execute(task.Status == TaskStatus.RanToCompletion, this);
         }
     }
 }

@@ -283,16 +283,16 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 		/// <inheritdoc/>
 		public override void OnNavigatedTo(NavigationContext navigationContext)
 		{
+			// This is unsubscribed in OnNavigatedFrom, so each visit, a return from the preview
+			// too, subscribes once.
+			this.PropertyChanged += this.CreatorOverViewModel_PropertyChanged;
+
 			// A non-null Pages means this instance is already loaded, for example when coming back
 			// from the preview, so the existing state is kept.
 			if (this.Pages != null)
 			{
 				return;
 			}
-
-			// This is unsubscribed in OnNavigatedFrom. Because of the early return above, a
-			// revisit does not subscribe again.
-			this.PropertyChanged += this.CreatorOverViewModel_PropertyChanged;
 
 			// Each book starts on its first sheet.
 			this.CurrentBookSheetIndex = 0;
@@ -734,12 +734,15 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 
 				string folderpath;
 
-				// FileSelected overrides old selected one.
-				if (File.Exists(saveFileDialog.FileName))
+				// FileSelected overrides old selected one when it sits in a book's folder, which holds
+				// the media folders every save makes. The save then rewrites that folder in place and
+				// removes what the book no longer holds; a file in any other folder gets a new folder.
+				var folderOfFile = Path.GetDirectoryName(saveFileDialog.FileName);
+				if (File.Exists(saveFileDialog.FileName) && new[] { "Bilder", "Videos", "Sounds" }.All(name => Directory.Exists(Path.Combine(folderOfFile, name))))
 				{
 					// Parent takes the current path one layer up.
 					folderpath = new DirectoryInfo(saveFileDialog.FileName).Parent.FullName;
-					Directory.Delete(folderpath, true);
+					File.Delete(saveFileDialog.FileName);
 				}
 				else
 				{
@@ -780,12 +783,9 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 			// Open dialog
 			var result = await DialogHost.Show(confirmationWindow, "CreatorViewDialog", (s, e) => this.session = e.Session, (s, e) => this.session = null).ConfigureAwait(false);
 
-			// This is set before the result is checked, so even a cancelled delete counts as a
-			// change.
-			this.pagesChanged = true;
-
 			if (Equals(result, true))
 			{
+				this.pagesChanged = true;
 				Directory.Delete(this.CurrentLifeBook.FolderPath, true);
 				this.notifCenter.Notify("Deleted", Category.Info, Properties.Strings.LifebookWasDeleted);
 
@@ -1016,15 +1016,13 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 			// Open dialog
 			var result = await DialogHost.Show(popup, "CreatorViewDialog", (s, e) => this.session = e.Session, (s, e) => this.session = null).ConfigureAwait(false);
 
+			// The unsaved-change flag and the delete option are updated only when the save ended well.
 			if (Equals(result, true))
 			{
 				this.notifCenter.Notify("Saved", Category.Info, Properties.Strings.LifebookWasSaved);
+				this.pagesChanged = false;
+				this.IsDeletable = true;
 			}
-
-			// The unsaved-change flag and the delete option are updated even when the saving
-			// dialog does not return true.
-			this.pagesChanged = false;
-			this.IsDeletable = true;
 		}
 
 		private async void SearchFileAsync(object[] objects)
