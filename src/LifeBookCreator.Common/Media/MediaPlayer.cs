@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Uri = System.Uri;
 using Prism.Mvvm;
 
 namespace LifeBookCreator.Common.Media {

@@ -199,13 +199,13 @@ namespace LifeBookCreator.Common.Model
                     // The smaller of the two ratios is chosen so both sides fit. For 3840x1200:
                     // 1920/3840 = 0.5 and 1200/1200 = 1, so 0.5 is used and the image decodes at
                     // 1920x600.
-                    var render = (float)1920 / sourceWidth;
-                    var render2 = (float)1200 / sourceHeight;
-                    var vertical = render > render2;
+                    var widthRatio = 1920f / sourceWidth;
+                    var heightRatio = 1200f / sourceHeight;
+                    var vertical = widthRatio > heightRatio;
 
-                    var rendered = vertical ? render2 : render;
-                    bitMapImage.DecodePixelWidth = (int)(rendered * sourceWidth);
-                    bitMapImage.DecodePixelHeight = (int)(rendered * sourceHeight);
+                    var ratio = vertical ? heightRatio : widthRatio;
+                    bitMapImage.DecodePixelWidth = (int)(ratio * sourceWidth);
+                    bitMapImage.DecodePixelHeight = (int)(ratio * sourceHeight);
                 }
 
                 bitMapImage.EndInit();
@@ -548,24 +548,24 @@ namespace LifeBookCreator.Common.Model
             {
                 // Calculate the ratios...
                 // Embeded picture ratio
-                double rendredRatio = renderWidth / renderHeight;
+                double imageRatio = renderWidth / renderHeight;
 
                 // Size ratio
-                double invertedRatio = maxWidth / maxHeight;
+                double maxRatio = maxWidth / maxHeight;
 
                 // When the image is relatively wider than the box, width is bounded; else height.
                 // For 4000x2000 into 800x600: ratio 2 exceeds 1.33, giving 800x400.
-                if (rendredRatio >= invertedRatio)
+                if (imageRatio >= maxRatio)
                 {
                     // Scale the width to max
                     renderWidth = maxWidth;
-                    renderHeight = renderWidth / rendredRatio;
+                    renderHeight = renderWidth / imageRatio;
                 }
                 else
                 {
                     // Scale the height to max
                     renderHeight = maxHeight;
-                    renderWidth = renderHeight * rendredRatio;
+                    renderWidth = renderHeight * imageRatio;
                 }
             }
 

@@ -23,7 +23,7 @@ namespace LifeBookCreator.Common.Popup
                 return new ValidationResult(false, Strings.InvalidFolderName);
 
             // value is non-null here because the blank check already returned for null.
-            if (System.IO.Directory.Exists(Path.Combine(appFolder, value.ToString())))
+            if (Directory.Exists(Path.Combine(appFolder, value.ToString())))
                 return new ValidationResult(false, Strings.TitleExists);
 
             return ValidationResult.ValidResult;

@@ -32,7 +32,7 @@ namespace LifeBookCreator.Common.Popup
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }
         
-        private static bool IsTextAllowed(string text)
+        private static bool HasInvalidFileNameChars(string text)
         {
             // Returns true when the text contains a character invalid in file names, so callers
             // treat true as "reject".
@@ -52,7 +52,7 @@ namespace LifeBookCreator.Common.Popup
         private void TitleName_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             // Marking the input handled drops typed text holding a file-name-invalid character.
-            e.Handled = IsTextAllowed(e.Text);
+            e.Handled = HasInvalidFileNameChars(e.Text);
         }
     }
 }

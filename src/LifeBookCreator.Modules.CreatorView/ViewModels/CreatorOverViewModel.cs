@@ -463,8 +463,7 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 				rotation += 360;
 			}
 
-			var transform = new System.Windows.Media.RotateTransform(rotation);
-			img.RenderTransform = transform;
+			img.RenderTransform = new System.Windows.Media.RotateTransform(rotation);
 			page.Item[itemPosition].Rotation = rotation;
 		}
 
@@ -809,17 +808,17 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 
 			this.pagesChanged = true;
 
-			foreach (var pages in this.Pages)
+			foreach (var otherPage in this.Pages)
 			{
-				if (pages.Id != null)
+				if (otherPage.Id != null)
 				{
-					var id = int.Parse(pages.Id);
+					var id = int.Parse(otherPage.Id);
 
 					// All Pages after the deleted one need to get an ID number one lower.
 					if (id > deletedID)
 					{
 						id--;
-						pages.Id = id.ToString();
+						otherPage.Id = id.ToString();
 					}
 				}
 			}
@@ -1145,8 +1144,7 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 						// RenderTransform, not only on the model.
 						if (objects.Length > 4 && objects[4] is Image img)
 						{
-							var transform = new System.Windows.Media.RotateTransform(0);
-							img.RenderTransform = transform;
+							img.RenderTransform = new System.Windows.Media.RotateTransform(0);
 							Canvas.SetLeft(img, leftDistance);
 							Canvas.SetTop(img, topDistance);
 						}
@@ -1212,9 +1210,9 @@ namespace LifeBookCreator.Modules.CreatorView.ViewModels
 		private void SetTheId()
 		{
 			var i = 0;
-			foreach (var pages in this.Pages)
+			foreach (var page in this.Pages)
 			{
-				pages.Id = i.ToString();
+				page.Id = i.ToString();
 				i++;
 			}
 		}

@@ -24,7 +24,7 @@ namespace LifeBookCreator.Modules.CreatorView.Views
         /// The book control is handed to the view model, and the template list is built from this
         /// view's resources after InitializeComponent loads them.
         /// </summary>
-        public CreatorOverView(LifeBookCreator.Modules.CreatorView.ViewModels.CreatorOverViewModel viewModel)
+        public CreatorOverView(CreatorOverViewModel viewModel)
         {
             InitializeComponent();
             DataContext = viewModel;
@@ -40,25 +40,25 @@ namespace LifeBookCreator.Modules.CreatorView.Views
         private List<string> GetTheDataTemplates()
         {
             var templates = new List<string>();
-            var resourcedictionaries = this.Resources.Keys;
+            var resourceKeys = this.Resources.Keys;
 
 
 
             // The list order sets the order shown in the layout picker; a key missing from the
             // resources adds a null entry instead of being skipped.
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TextPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.OneImagePageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.OneImageWithTitlePageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TwoImagesPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TwoImagesWithTitlesPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.ThreeImagesPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.ThreeImagesWithTitlesPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.FourImagesPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.FourImagesWithTitlesPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.OneVideoPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.OneVideoWithTitlePageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TwoVideosPageDataTemplate)));
-            templates.Add(resourcedictionaries.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TwoVideosWithTitlesPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TextPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.OneImagePageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.OneImageWithTitlePageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TwoImagesPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TwoImagesWithTitlesPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.ThreeImagesPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.ThreeImagesWithTitlesPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.FourImagesPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.FourImagesWithTitlesPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.OneVideoPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.OneVideoWithTitlePageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TwoVideosPageDataTemplate)));
+            templates.Add(resourceKeys.OfType<string>().FirstOrDefault(template => template == nameof(LifeBookCreator.Common.Constant.Templates.TwoVideosWithTitlesPageDataTemplate)));
 
 
 
@@ -206,9 +206,7 @@ namespace LifeBookCreator.Modules.CreatorView.Views
         {
             var senderImage = (Image)sender;
             // Only the title image is rotated, using the stored rotation of the page's first item.
-            var rt = new RotateTransform(((LifeBookPage)senderImage.DataContext).Item[0].Rotation);
-
-            senderImage.RenderTransform = rt;
+            senderImage.RenderTransform = new RotateTransform(((LifeBookPage)senderImage.DataContext).Item[0].Rotation);
         }
     }
 }

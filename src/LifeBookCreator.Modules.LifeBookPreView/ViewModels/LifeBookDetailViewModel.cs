@@ -324,9 +324,9 @@ namespace LifeBookCreator.Modules.LifeBookPreView.ViewModels
             {
                 if (parameters.Any(p => p.Key.Equals("ProjectTitle")))
                 {
-                    if (parameters["ProjectTitle"] is string temp)
+                    if (parameters["ProjectTitle"] is string title)
                     {
-                        ProjectTitle = temp;
+                        ProjectTitle = title;
                     }
                 }
 
@@ -365,7 +365,7 @@ namespace LifeBookCreator.Modules.LifeBookPreView.ViewModels
             if (session != null)
             {
                 notifCenter.DeleteNotification("CloseDialogMessage");
-                notifCenter.Notify("CloseDialogMessage", Category.Error, LifeBookCreator.Modules.LifeBookPreView.Properties.Strings.NotifyDialogAlreadyOpen);
+                notifCenter.Notify("CloseDialogMessage", Category.Error, Strings.NotifyDialogAlreadyOpen);
                 return false;
             }
 
@@ -631,10 +631,10 @@ namespace LifeBookCreator.Modules.LifeBookPreView.ViewModels
                             {
                                 var file = new MediaFile(item.Ref);
                                 // First() throws if the file has no video stream.
-                                var videInfos = file.Video.First();
+                                var videoStream = file.Video.First();
 
-                                item.Height = videInfos.Height;
-                                item.Width = videInfos.Width;
+                                item.Height = videoStream.Height;
+                                item.Width = videoStream.Width;
                             }
                         }
                     }

@@ -26,23 +26,23 @@ namespace LifeBookCreator.Common.Media.Audio
         {
             MMDeviceEnumerator deviceEnumerator = new MMDeviceEnumerator();
 
-            if (deviceEnumerator.HasDefaultAudioEndpoint(DataFlow.Render, NAudio.CoreAudioApi.Role.Multimedia))
+            if (deviceEnumerator.HasDefaultAudioEndpoint(DataFlow.Render, Role.Multimedia))
             {
-                MMDevice device = deviceEnumerator.GetDefaultAudioEndpoint(DataFlow.Render, NAudio.CoreAudioApi.Role.Multimedia);
+                MMDevice device = deviceEnumerator.GetDefaultAudioEndpoint(DataFlow.Render, Role.Multimedia);
 
                 this.outputVolume = device.AudioEndpointVolume;
                 // The endpoint reports a scalar from 0.0 to 1.0. The cast truncates, so 0.456
                 // becomes 45.
-                this.volume = (int)(this.outputVolume.MasterVolumeLevelScalar * 100);
+                this.volume = (int)(this.outputVolume.MasterVolumeLevelScalar * SystemVolume.maxVolume);
 
                 // This keeps the cached volume in step when the level is changed elsewhere, for
                 // example from the system tray.
                 this.outputVolume.OnVolumeNotification += AudioEndpointVolume_OnVolumeNotification;
             }
 
-            if (deviceEnumerator.HasDefaultAudioEndpoint(DataFlow.Capture, NAudio.CoreAudioApi.Role.Multimedia))
+            if (deviceEnumerator.HasDefaultAudioEndpoint(DataFlow.Capture, Role.Multimedia))
             {
-                MMDevice device = deviceEnumerator.GetDefaultAudioEndpoint(DataFlow.Capture, NAudio.CoreAudioApi.Role.Multimedia);
+                MMDevice device = deviceEnumerator.GetDefaultAudioEndpoint(DataFlow.Capture, Role.Multimedia);
 
                 this.inputVolume = device.AudioEndpointVolume;
             }
@@ -101,7 +101,7 @@ namespace LifeBookCreator.Common.Media.Audio
                     }
 
                     // This converts back to a scalar, so 45 becomes 0.45.
-                    this.outputVolume.MasterVolumeLevelScalar = (float)this.volume / 100;
+                    this.outputVolume.MasterVolumeLevelScalar = (float)this.volume / SystemVolume.maxVolume;
                 }
             }
         }
@@ -136,7 +136,7 @@ namespace LifeBookCreator.Common.Media.Audio
         private void AudioEndpointVolume_OnVolumeNotification(AudioVolumeNotificationData data)
         {
             // Reported changes are truncated like the initial read, so 0.999 becomes 99.
-            this.volume = (int)(data.MasterVolume * 100);
+            this.volume = (int)(data.MasterVolume * SystemVolume.maxVolume);
         }
     }
 }
